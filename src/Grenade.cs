@@ -16,19 +16,19 @@ public class Grenade : MonoBehaviour
         //调整手雷的初速度
         Vector3 tmp = lineRenederer.GetPosition(1);
         // Worked values: x 1.8 gives 40, 1.6 gives 35, 0.6 gives 20, and 0.1 gives 10.
-        if (tmp.x > 1.6)
+        if (tmp.x > 1.6f)
         {
             speed = 40f;
         }
-        else if(tmp.x > 1.2)
+        else if(tmp.x > 1.2f)
         {
             speed = 35f;
         }
-        else if(tmp.x > 0.8)
+        else if(tmp.x > 0.8f)
         {
             speed = 30f;
         }
-        else if(tmp.x > 0.6)
+        else if(tmp.x > 0.6f)
         {
             speed = 25f;
         }
