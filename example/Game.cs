@@ -11,8 +11,12 @@ using UnityEngine.UI;
 
 public static class Program
 {
+    /// <summary>The saved settings, kept between runs in the folder the game is started from.</summary>
+    const string SavedSettings = "PlayerPrefs.txt";
+
     public static void Main(string[] args)
     {
+        PlayerPrefs.Load(SavedSettings);
         var game = new Game(args.Length > 0 ? args[0] : "OTHER");
         string line;
         while (!game.quit && (line = Console.ReadLine()) != null)
@@ -20,6 +24,7 @@ public static class Program
             game.Type(line);
         }
         game.Exit();
+        PlayerPrefs.Save(SavedSettings);
     }
 }
 

@@ -5,6 +5,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine.Events;
@@ -408,6 +410,8 @@ namespace UnityEngine
             if (behaviour && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
             {
                 Call(behaviour, "OnEnable", null, true);
+                // As the engine starts a script, it tells it that the app is not paused.
+                Call(behaviour, "OnApplicationPause", false, false);
             }
         }
 
@@ -598,7 +602,7 @@ namespace UnityEngine
         public static void Log(object message) { Console.WriteLine(message); }
     }
 
-    /// <summary>Saved settings, held in memory for the run.</summary>
+    /// <summary>Saved settings, held in memory; the host may read them from a file and write them back, as a device keeps them.</summary>
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
@@ -616,6 +620,24 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
         public static void DeleteAll() { values.Clear(); }
+
+        /// <summary>The host's part: one line a value, its kind, key and value apart by tabs.</summary>
+        public static void Load(string path)
+        {
+            if (!File.Exists(path))
+            {
+                return;
+            }
+            foreach (var fields in File.ReadAllLines(path).Select(line => line.Split('\t', 3)).Where(fields => fields.Length == 3))
+            {
+                values[fields[1]] = fields[0] == "int" ? int.Parse(fields[2], CultureInfo.InvariantCulture) : (object)fields[2];
+            }
+        }
+
+        public static void Save(string path)
+        {
+            File.WriteAllLines(path, values.Select(pair => (pair.Value is int ? "int" : "string") + "\t" + pair.Key + "\t" + Convert.ToString(pair.Value, CultureInfo.InvariantCulture)));
+        }
     }
 
     public enum RuntimePlatform

@@ -1,19 +1,12 @@
-using System;
 using UnityEngine;
 using Xunit;
 
 public class AndroidTests : Play
 {
-    static void Away(int seconds, int leftToNext)
-    {
-        PlayerPrefs.SetString("lastTimeInGame", DateTime.Now.AddSeconds(-seconds).ToString("yyyy-MM-dd HH:mm:ss"));
-        PlayerPrefs.SetInt("lastTimeRemainingEnergy", leftToNext);
-    }
-
     [Fact]
     public void BelowTenStaminaComesBackEveryFifteenMinutesWithACountdown()
     {
-        Launch(saved: () => Saved("StrengthCurrent", 9));
+        Launch(saved: () => Stamina(9));
         Assert.Contains("\"9/10\"", Look("StrengthNum"));
         Assert.Contains("\"14:59\"", Look("StrengthTime"));
         Type("wait 900");
@@ -22,42 +15,47 @@ public class AndroidTests : Play
     }
 
     [Fact]
+    public void TheTimeTheGameWasClosedIsCountedAtLaunch()
+    {
+        Launch(saved: () => Stamina(5, 1210, 300));
+        Assert.Contains("\"7/10\"", Look("StrengthNum"));
+        Assert.Contains("\"14:50\"", Look("StrengthTime"));
+    }
+
+    [Fact]
     public void TimeAwayIsSavedAtPauseAndCountedBackOnResume()
     {
-        Launch(saved: () => Saved("StrengthCurrent", 5));
-        Type("pause");
-        Assert.NotEqual("", PlayerPrefs.GetString("lastTimeInGame", ""));
-        Away(1210, 300);
+        Launch(saved: () => Stamina(5));
+        Type("wait 10", "pause");
+        Assert.Equal(889, PlayerPrefs.GetInt("lastTimeRemainingEnergy"));
+        Stamina(5, 1210, 300);
         Type("resume", "wait 0.02");
         Assert.Equal(7, SC_Global.strengthCurrent);
         Assert.Contains("\"14:50\"", Look("StrengthTime"));
     }
 
     [Fact]
-    public void ResumeCapsAtTenCountsNothingWhenFullAndRefillsWithNoSavedTime()
+    public void TimeAwayCapsAtTenCountsNothingWhenFullAndRefillsWithNoSavedTime()
     {
-        Launch(saved: () => { Saved("StrengthCurrent", 9); Away(3600, 300); });
-        Type("resume");
+        Launch(saved: () => Stamina(9, 3600, 300));
         Assert.Equal(10, SC_Global.strengthCurrent);
         Type("resume");
         Assert.Equal(10, SC_Global.strengthCurrent);
         Launch(saved: () => Saved("StrengthCurrent", 3));
-        Type("resume");
         Assert.Equal(20, SC_Global.strengthCurrent);
     }
 
     [Fact]
     public void TheCountdownPadsSecondsUnderTenWithAZero()
     {
-        Launch(saved: () => { Saved("StrengthCurrent", 5); Away(0, 126); });
-        Type("resume", "wait 0.02");
+        Launch(saved: () => Stamina(5, 0, 126));
         Assert.Contains("\"2:06\"", Look("StrengthTime"));
     }
 
     [Fact]
     public void AWatchedVideoPaysStaminaUnlocksTheOfferedModeOrSkipsTheLevel()
     {
-        Launch("OPPO", () => Saved("StrengthCurrent", 0));
+        Launch("OPPO", () => Stamina(0));
         Open("Chapters", 15);
         var video = Type("tap AddStrength OnVideoButtonClick");
         Assert.Contains("activity: UShowReward(22222)", video);
@@ -81,7 +79,7 @@ public class AndroidTests : Play
     [Fact]
     public void AVideoPaysOnceOnlyBeforeItsAdClosesAndOnlyOnItsChannels()
     {
-        Launch("TOUTIAO", () => Saved("StrengthCurrent", 0));
+        Launch("TOUTIAO", () => Stamina(0));
         Open("Chapters", 1);
         Type("tap AddStrength OnVideoButtonClick", "tap SDKManager onAdClick 22222");
         Assert.Equal(5, SC_Global.strengthCurrent);
@@ -89,7 +87,7 @@ public class AndroidTests : Play
         Type("tap SDKManager onAdClose 22222", "tap SDKManager onAdClick 22222");
         Assert.Equal(5, SC_Global.strengthCurrent);
 
-        Launch("VIVO", () => Saved("StrengthCurrent", 0));
+        Launch("VIVO", () => Stamina(0));
         Open("Chapters", 1);
         Assert.DoesNotContain("activity", Type("tap AddStrength OnVideoButtonClick"));
         Assert.Equal(0, SC_Global.strengthCurrent);

@@ -29,7 +29,7 @@ public class LevelTests : Play
     [Fact]
     public void WithoutStaminaEveryLoadButHomeOpensTheAddStaminaPanel()
     {
-        Launch(saved: () => Saved("StrengthCurrent", 1));
+        Launch(saved: () => Stamina(1));
         Type("tap LevelLoader OpenLast");
         KillEnemy();
         Assert.Equal(0, SC_Global.strengthCurrent);

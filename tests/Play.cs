@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -56,6 +57,19 @@ public abstract class Play : IDisposable
     }
 
     protected static void Saved(string key, int value) { PlayerPrefs.SetInt(key, value); }
+
+    /// <summary>Stamina saved as the game closed seconds ago, with the seconds then left to the next point.</summary>
+    protected static void Stamina(int points, int secondsAway = 0, int leftToNext = 899)
+    {
+        // The time is saved in whole seconds: start early in a second, so that the launch counts the seconds given.
+        if (DateTime.Now.Millisecond > 300)
+        {
+            Thread.Sleep(1000 - DateTime.Now.Millisecond);
+        }
+        Saved("StrengthCurrent", points);
+        PlayerPrefs.SetString("lastTimeInGame", DateTime.Now.AddSeconds(-secondsAway).ToString("yyyy-MM-dd HH:mm:ss"));
+        PlayerPrefs.SetInt("lastTimeRemainingEnergy", leftToNext);
+    }
 
     protected static bool Shown(string name) { return GameObject.Find(name) != null; }
 
