@@ -42,7 +42,7 @@ public class Bullet : MonoBehaviour
    void OnCollisionEnter2D(Collision2D collision)
    {
       myRB.velocity = myRB.velocity.normalized * speed;
-      int randomIndex = Random.Range(0,reflectSound.Length - 1);
+      int randomIndex = Random.Range(0,reflectSound.Length);
       audioSource.PlayOneShot(reflectSound[randomIndex]);
    }
 }

@@ -58,7 +58,7 @@ public class EnableRagdollByHit : MonoBehaviour
             {
                 isBroken = true;
                 GameManager.instance.EnemyKilled();
-                int index = Random.Range(0, deathScream.Length - 1);
+                int index = Random.Range(0, deathScream.Length);
                 audioSource.PlayOneShot(deathScream[index]);
             }
         }

@@ -62,7 +62,7 @@ public class GoodPeopleByHit : MonoBehaviour
             {
                 isBroken = true;
                 GameManager.instance.GoodPeopleKilled();
-                int index = Random.Range(0, deathScream.Length - 1);
+                int index = Random.Range(0, deathScream.Length);
                 audioSource.PlayOneShot(deathScream[index]);
             }
         }

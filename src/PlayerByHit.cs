@@ -56,7 +56,7 @@ public class PlayerByHit : MonoBehaviour
             {
                 isBroken = true;
                 GameManager.instance.PlayerKilled();
-                int index = Random.Range(0, deathScream.Length - 1);
+                int index = Random.Range(0, deathScream.Length);
                 audioSource.PlayOneShot(deathScream[index]);
             }
         }

@@ -135,11 +135,11 @@ public class StrengthManager : MonoBehaviour
                 {
                     InitStrengthInfo();
                 }
-                // Seconds at or below 9.5 need a leading zero, e.g. 125.3 s shows "2:05".
-                if(RecoverTime % 60f <= 9.5f)
-                strengthTime.text = Mathf.Floor(RecoverTime / 60f) + ":0" + (RecoverTime % 60f).ToString("0");
+                // Seconds below 10 need a leading zero, e.g. 125.3 s shows "2:05".
+                if(RecoverTime % 60f < 10f)
+                strengthTime.text = Mathf.Floor(RecoverTime / 60f) + ":0" + Mathf.Floor(RecoverTime % 60f).ToString("0");
                 else
-                    strengthTime.text = Mathf.Floor(RecoverTime / 60f) + ":" + (RecoverTime % 60f).ToString("0");
+                    strengthTime.text = Mathf.Floor(RecoverTime / 60f) + ":" + Mathf.Floor(RecoverTime % 60f).ToString("0");
 
                 // The timer stops after each point. UpdateStrengthInfo restarts it while strength
                 // is still below 10.

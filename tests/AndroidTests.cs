@@ -8,7 +8,7 @@ public class AndroidTests : Play
     {
         Launch(saved: () => Stamina(9));
         Assert.Contains("\"9/10\"", Look("StrengthNum"));
-        Assert.Contains("\"14:59\"", Look("StrengthTime"));
+        Assert.Contains("\"14:58\"", Look("StrengthTime"));
         Type("wait 900");
         Assert.Contains("\"10/10\"", Look("StrengthNum"));
         Assert.DoesNotContain("\"", Look("StrengthTime"));
@@ -19,7 +19,7 @@ public class AndroidTests : Play
     {
         Launch(saved: () => Stamina(5, 1210, 300));
         Assert.Contains("\"7/10\"", Look("StrengthNum"));
-        Assert.Contains("\"14:50\"", Look("StrengthTime"));
+        Assert.Contains("\"14:49\"", Look("StrengthTime"));
     }
 
     [Fact]
@@ -31,7 +31,7 @@ public class AndroidTests : Play
         Stamina(5, 1210, 300);
         Type("resume", "wait 0.02");
         Assert.Equal(7, SC_Global.strengthCurrent);
-        Assert.Contains("\"14:50\"", Look("StrengthTime"));
+        Assert.Contains("\"14:49\"", Look("StrengthTime"));
     }
 
     [Fact]
@@ -49,7 +49,7 @@ public class AndroidTests : Play
     public void TheCountdownPadsSecondsUnderTenWithAZero()
     {
         Launch(saved: () => Stamina(5, 0, 126));
-        Assert.Contains("\"2:06\"", Look("StrengthTime"));
+        Assert.Contains("\"2:05\"", Look("StrengthTime"));
     }
 
     [Fact]
