@@ -32,7 +32,7 @@ public class Grenade : MonoBehaviour
         {
             speed = 25f;
         }
-        else if(tmp.x >= 0.2)
+        else if(tmp.x >= 0.2f)
         {
             speed = 20f;
         }
@@ -55,7 +55,7 @@ public class Grenade : MonoBehaviour
         yield return new WaitForSeconds(3.0f);
         if(destroyEffect != null)
         {
-            GameObject ChangeEffect = Instantiate(destroyEffect, transform.position , Quaternion.identity);
+            Instantiate(destroyEffect, transform.position , Quaternion.identity);
         }
         Destroy(gameObject);
     }

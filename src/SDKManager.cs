@@ -44,7 +44,7 @@ public class SDKManager : MonoBehaviour
 	{
         gameObject.name = "SDKManager";
 		// A duplicate destroys itself at once, so only the first instance survives scene loads.
-		if( (bool)instance ){
+		if( instance ){
 			DestroyImmediate(gameObject);
 			return;
 		}

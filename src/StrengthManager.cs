@@ -113,13 +113,13 @@ public class StrengthManager : MonoBehaviour
         if (SC_Global.strengthCurrent < 10)
         {
             isRecoverStrength = true;
-            strengthTime.gameObject.GetComponent<Text>().enabled = true;
+            strengthTime.enabled = true;
         }
 
         else
         {
             isRecoverStrength = false;
-            strengthTime.gameObject.GetComponent<Text>().enabled = false;
+            strengthTime.enabled = false;
         }
     }
 

@@ -76,7 +76,7 @@ public class UIBulletBar : MonoBehaviour
 
         }
 
-        Destroy(bullets[0].gameObject);
+        Destroy(bullets[0]);
         bullets.RemoveAt(0);
     }
 }
