@@ -109,8 +109,8 @@ public class StrengthManager : MonoBehaviour
         strengthNum.text = SC_Global.strengthCurrent + "/" + SC_Global.StrengthAll;
         strengthFG.fillAmount = (SC_Global.strengthCurrent * 1f) / (SC_Global.StrengthAll * 1f);
 
-        // The countdown runs only below 10, a limit separate from StrengthAll.
-        if (SC_Global.strengthCurrent < 10)
+        // The countdown runs only below StrengthAll.
+        if (SC_Global.strengthCurrent < SC_Global.StrengthAll)
         {
             isRecoverStrength = true;
             strengthTime.enabled = true;
@@ -129,7 +129,7 @@ public class StrengthManager : MonoBehaviour
         if (isRecoverStrength)
         {
             RecoverTime -= Time.deltaTime;
-            if(SceneManager.GetActiveScene().name == "Main menu")
+            if(SceneManager.GetActiveScene().name == TagDefinition.MainmenuTag)
             {
                 if(strengthTime == null)
                 {
@@ -142,12 +142,12 @@ public class StrengthManager : MonoBehaviour
                     strengthTime.text = Mathf.Floor(RecoverTime / 60f) + ":" + Mathf.Floor(RecoverTime % 60f).ToString("0");
 
                 // The timer stops after each point. UpdateStrengthInfo restarts it while strength
-                // is still below 10.
+                // is still below StrengthAll.
                 if (RecoverTime <= 0)
                 {
                     isRecoverStrength = false;
-                    RecoverTime = 15 * 60 - 1;
-                    if (SC_Global.strengthCurrent < 10)
+                    RecoverTime = RecoverMinute * 60 - 1;
+                    if (SC_Global.strengthCurrent < SC_Global.StrengthAll)
                     {
                         SC_Global.strengthCurrent += 1;
                     }
@@ -160,12 +160,12 @@ public class StrengthManager : MonoBehaviour
                 if(RecoverTime <= 0)
                 {
                     isRecoverStrength = false;
-                    RecoverTime = 15 * 60 - 1;
-                    if (SC_Global.strengthCurrent < 10)
+                    RecoverTime = RecoverMinute * 60 - 1;
+                    if (SC_Global.strengthCurrent < SC_Global.StrengthAll)
                     {
                         SC_Global.strengthCurrent += 1;
                     }
-                    if (SC_Global.strengthCurrent < 10)
+                    if (SC_Global.strengthCurrent < SC_Global.StrengthAll)
                     {
                         isRecoverStrength = true;
                     }
@@ -245,16 +245,16 @@ public class StrengthManager : MonoBehaviour
         }
 
         SC_Global.strengthCurrent += willAddNum;
-        if (SC_Global.strengthCurrent > 10)
+        if (SC_Global.strengthCurrent > SC_Global.StrengthAll)
         {
-            SC_Global.strengthCurrent = 10;
+            SC_Global.strengthCurrent = SC_Global.StrengthAll;
         }
         // Remaining time = saved remainder minus leftover elapsed time. Example: saved 300 s, away
         // 1210 s: totalMinute 20 gives 1 point, remainder 5 min 10 s, so 900 - 310 - 600 = -10.
         RecoverTime = RecoverMinute * 60 - (remainingMin * 60 + seconds) - (RecoverMinute * 60 - lastTimeRemainingEnergy);
         // A negative result means one more point was earned; for the example above the next point
         // is 900 - 10 = 890 s away.
-        if (RecoverTime < 0 && SC_Global.strengthCurrent < 10)
+        if (RecoverTime < 0 && SC_Global.strengthCurrent < SC_Global.StrengthAll)
         {
             SC_Global.strengthCurrent += 1;
             RecoverTime = RecoverMinute * 60 + RecoverTime;
