@@ -14,25 +14,25 @@ public class Grenade : MonoBehaviour
         // speed.
         lineRenederer = GameObject.Find("Aiming Line").GetComponent<LineRenderer>();
         //调整手雷的初速度
-        Vector3 tmp = lineRenederer.GetPosition(1);
+        Vector3 lineEnd = lineRenederer.GetPosition(1);
         // Worked values: x 1.8 gives 40, 1.6 gives 35, 0.6 gives 20, and 0.1 gives 10.
-        if (tmp.x > 1.6f)
+        if (lineEnd.x > 1.6f)
         {
             speed = 40f;
         }
-        else if(tmp.x > 1.2f)
+        else if(lineEnd.x > 1.2f)
         {
             speed = 35f;
         }
-        else if(tmp.x > 0.8f)
+        else if(lineEnd.x > 0.8f)
         {
             speed = 30f;
         }
-        else if(tmp.x > 0.6f)
+        else if(lineEnd.x > 0.6f)
         {
             speed = 25f;
         }
-        else if(tmp.x >= 0.2f)
+        else if(lineEnd.x >= 0.2f)
         {
             speed = 20f;
         }
