@@ -64,6 +64,6 @@ public class SC_Global
     /// <summary>
     /// Not saved, so it returns to 1 on each launch.
     /// </summary>
-    public static int isVideoLock = 1;//是否弹出视频解锁新模式  弹出为1
+    public static int isVideoLock = 1;//是否弹出视频解锁新模式  弹出为0
 
 }
